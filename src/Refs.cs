@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Refs : MonoBehaviour {
+	public static bool gameOver = false;
+}

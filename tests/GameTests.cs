@@ -120,9 +120,10 @@ public class GameTests {
 
 	static AudioSource Sounds() {
 		var manager = new GameObject("Manager");
+		var audio = manager.AddComponent<AudioSource>();
 		manager.AddComponent<Sounds>().sounds = Enumerable.Range(0, 6).Select(i => new AudioClip { name = "sound" + i }).ToList();
 		Load(manager);
-		return manager.AddComponent<AudioSource>();
+		return audio;
 	}
 
 	static T Press<T>(bool interactable) where T : Component, IPointerDownHandler, IPointerUpHandler, new() {

@@ -81,7 +81,7 @@ foreach (GameObject sceneObject in scene) {
 	sceneObject.SendMessage("Awake");
 	sceneObject.SendMessage("OnEnable");
 }
-foreach (GameObject sceneObject in scene.ToList()) sceneObject.SendMessage("Start");
+foreach (GameObject sceneObject in scene) sceneObject.SendMessage("Start");
 Show($"Scene loaded; texts: {string.Join(" | ", texts.Select(text => $"{text.text} [{text.font.name}]"))}");
 Frames(30);
 Show("30 frames");

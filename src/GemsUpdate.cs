@@ -25,7 +25,7 @@ public class GemsUpdate : MonoBehaviour {
 		for (int i = 0; i < 5; i++) {
 			transform.GetChild (0).GetChild (i).GetComponent<Image> ().enabled = false;
 		}
-		if (PlayerPrefs.GetInt ("gems") <= 9999) {
+		if (PlayerPrefs.GetInt ("gems") <= 99999) {
 			string myInt = PlayerPrefs.GetInt ("gems").ToString ();
 
 			//take a look at gems amount and update sprites accordingly

@@ -35,8 +35,8 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData(1234, "1234")]
-	[InlineData(10000, "99999")]
+	[InlineData(10000, "10000")]
+	[InlineData(100000, "99999")]
 	public void GemsUpdateShowsSavedGemsAsDigitsAndAnimatesAdding(int gems, string shown) {
 		PlayerPrefs.SetInt("gems", gems);
 		var counter = new GameObject("Counter");

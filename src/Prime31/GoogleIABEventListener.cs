@@ -44,7 +44,7 @@ public class GoogleIABEventListener : MonoBehaviour {
 	
 	
 	void queryInventorySucceededEvent( List<GooglePurchase> purchases, List<GoogleSkuInfo> skus ) {
-		global::AdsManager.skus = skus;
+		AdsManager.skus = skus;
 		if (PlayerPrefs.GetInt ("ads") <= 0) {
 			foreach (GooglePurchase purchase in purchases) {
 				if (purchase.productId == "com.telbetor.adventurecube.noads") {

@@ -26,12 +26,12 @@ public class GemsUpdate : MonoBehaviour {
 			transform.GetChild (0).GetChild (i).GetComponent<Image> ().enabled = false;
 		}
 		if (PlayerPrefs.GetInt ("gems") <= 99999) {
-			string myInt = PlayerPrefs.GetInt ("gems").ToString ();
+			string gemsText = PlayerPrefs.GetInt ("gems").ToString ();
 
 			//take a look at gems amount and update sprites accordingly
-			for (int i = 0; i < myInt.Length; i++) {
-				transform.GetChild (0).GetChild (myInt.Length - 1 - i).GetComponent<Image> ().enabled = true;
-				transform.GetChild (0).GetChild (myInt.Length - 1 - i).GetComponent<Image> ().sprite = scoreNumbers [int.Parse (string.Empty + myInt [i])];
+			for (int i = 0; i < gemsText.Length; i++) {
+				transform.GetChild (0).GetChild (gemsText.Length - 1 - i).GetComponent<Image> ().enabled = true;
+				transform.GetChild (0).GetChild (gemsText.Length - 1 - i).GetComponent<Image> ().sprite = scoreNumbers [int.Parse (string.Empty + gemsText [i])];
 			}
 		}
 		else {

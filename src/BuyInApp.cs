@@ -22,9 +22,9 @@ public class BuyInApp : MonoBehaviour, IPointerDownHandler, IPointerUpHandler {
 		Sounds.Instance.playSound(5);
 
 		//FLURRY
-		Dictionary<string,string> article = new Dictionary<string, string>();
-		article.Add("Button", "In-app buy:" + id);
-		FlurryAnalytics.logEvent("Button pressed", article, false);
+		Dictionary<string,string> parameters = new Dictionary<string, string>();
+		parameters.Add("Button", "In-app buy:" + id);
+		FlurryAnalytics.logEvent("Button pressed", parameters, false);
 
 		GoogleIAB.purchaseProduct (id);
 	}

@@ -22,8 +22,8 @@ public class restoreInApps : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 		Sounds.Instance.playSound(5);
 
 		//FLURRY
-		Dictionary<string,string> article = new Dictionary<string, string>();
-		article.Add("Button", "Restore purchases");
-		FlurryAnalytics.logEvent("Button pressed", article, false);
+		Dictionary<string,string> parameters = new Dictionary<string, string>();
+		parameters.Add("Button", "Restore purchases");
+		FlurryAnalytics.logEvent("Button pressed", parameters, false);
 	}
 }

@@ -67,13 +67,13 @@ public class GoogleIABEventListener : MonoBehaviour {
 	
 	
 	void purchaseSucceededEvent( GooglePurchase purchase ) {
-		Dictionary<string,string> article = new Dictionary<string, string>();
+		Dictionary<string,string> parameters = new Dictionary<string, string>();
 		if (purchase.productId == "com.telbetor.adventurecube.noads") {
 			PlayerPrefs.SetInt("ads", 1);
 			PlayerPrefs.Save ();
 			Heyzap.HZBannerAd.Hide ();					//hide banner if ad removal bought
-			article.Add("In-app","No ads");
-			FlurryAnalytics.logEvent("In-app successful", article, false);
+			parameters.Add("In-app","No ads");
+			FlurryAnalytics.logEvent("In-app successful", parameters, false);
 		}
 	}
 	
